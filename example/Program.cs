@@ -14,10 +14,7 @@ public static class Program {
 	static void TitleScreen () {
 		MainCamera().AddComponent<titleStarter>();
 		Shark();
-		GameObject hint = new GameObject("hint");
-		hint.transform.position = new Vector3(0, 3, 0);
-		hint.AddComponent<TextMesh>();
-		hint.AddComponent<Renderer>();
+		GameObject hint = Text("hint", 3);
 		hint.AddComponent<BoxCollider>();
 		hint.AddComponent<hintSwitch>();
 	}
@@ -32,12 +29,16 @@ public static class Program {
 		player.AddComponent<BoxCollider>();
 		player.AddComponent<Renderer>();
 		player.AddComponent<simpleMove>();
-		GameObject radar = new GameObject("radar");
-		radar.transform.position = new Vector3(0, 4, 0);
-		radar.AddComponent<TextMesh>();
-		radar.AddComponent<Renderer>();
-		radar.AddComponent<sharkRadar>();
+		Text("radar", 4).AddComponent<sharkRadar>();
 		new GameObject("wall").AddComponent<creatorScript>();
+	}
+
+	static GameObject Text (string name, float y) {
+		GameObject text = new GameObject(name);
+		text.transform.position = new Vector3(0, y, 0);
+		text.AddComponent<TextMesh>();
+		text.AddComponent<Renderer>();
+		return text;
 	}
 
 	static GameObject MainCamera () {
