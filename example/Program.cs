@@ -72,12 +72,16 @@ public static class Program {
 			{
 				frames = 1;
 			}
+			else
+			{
+				words = words.Skip(1).ToArray();
+			}
 			foreach (string mouse in words.Where(w => w.StartsWith("mouse=")))
 			{
 				float[] xy = mouse.Substring(6).Split(',').Select(float.Parse).ToArray();
 				Input.mousePosition = new Vector3(xy[0], xy[1], 0);
 			}
-			string[] held = words.Where(w => !w.StartsWith("mouse=") && !int.TryParse(w, out _)).ToArray();
+			string[] held = words.Where(w => !w.StartsWith("mouse=")).ToArray();
 			for (int i = 0; i < frames && !Application.quitCalled; i++)
 			{
 				Application.Frame(held);
