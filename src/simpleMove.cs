@@ -21,12 +21,12 @@ public class simpleMove : MonoBehaviour {
 
 		_weapons = new weapon[2];
 		
-		// weapon derives from MonoBehaviour but is created with new, and setting ammoType fills in
-		// its damage and fire rate.
-		_weapons[0] = new weapon();
+		// weapon derives from MonoBehaviour, so each is added to this object, and setting ammoType
+		// fills in its damage and fire rate.
+		_weapons[0] = gameObject.AddComponent<weapon>();
 		_weapons[0].ammoType = weapon.ammoTypeEn._pistol;
 		
-		_weapons[1] = new weapon();
+		_weapons[1] = gameObject.AddComponent<weapon>();
 		_weapons[1].ammoType = weapon.ammoTypeEn._rocket;
 
 	}

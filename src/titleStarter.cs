@@ -28,8 +28,8 @@ public class titleStarter : MonoBehaviour {
 		foreach(Object sceneObject in sceneObjects)
 		{
 			GameObject onlyGameObject = (GameObject)sceneObject;
-			// Unlike field1, this removes any object below y -20, not only sharks.
-			if(onlyGameObject.transform.position.y <= -20.0f)
+			// Unlike field1, this removes any object below y -20, not only sharks, but keeps the template.
+			if(onlyGameObject.transform.position.y <= -20.0f && sharks[0] != onlyGameObject)
 			{
 				Destroy(onlyGameObject);
 			}

@@ -33,6 +33,11 @@ namespace UnityEngine {
 
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
 			GameObject source = (GameObject)original;
+			// As in the engine, a destroyed object can't be cloned.
+			if (!Application.scene.Contains(source))
+			{
+				throw new System.InvalidOperationException("The object " + source.name + " has been destroyed.");
+			}
 			GameObject clone = new GameObject(source.name + "(Clone)");
 			clone.tag = source.tag;
 			clone.transform.position = position;

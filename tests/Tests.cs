@@ -54,6 +54,10 @@ public class Tests {
 		Assert.InRange(p.x, -0.4f, 0.3f);
 		Assert.Equal(new Vector3(p.x, 6.648987f, -5), p);
 
+		// The template falls below -20 after two seconds, and the rain goes on.
+		Run(150);
+		Assert.NotEmpty(Clones());
+
 		Input.mousePosition = new Vector3(400, 60, 0);
 		Run(1, "Mouse0");
 		Assert.Equal("field1", Application.loadedLevelName);
