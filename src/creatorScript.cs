@@ -18,7 +18,7 @@ public class creatorScript : MonoBehaviour {
 
 	private void createBrickWall(int rows = 5, int cols = 5)
 	{
-		float sharkRadius = -3.648987f;
+		float xPosition = -3.648987f;
 		float yPosition = -3.648987f;
 		float zPosition = 30.0f;
 		
@@ -28,7 +28,7 @@ public class creatorScript : MonoBehaviour {
 			{
 				GameObject cube = (GameObject)GameObject.CreatePrimitive (PrimitiveType.Cube);
 				cube.AddComponent<Rigidbody>();
-				cube.transform.position = new Vector3(j + sharkRadius, i + yPosition, zPosition);	
+				cube.transform.position = new Vector3(j + xPosition, i + yPosition, zPosition);	
 			}	
 		}
 	}
