@@ -26,7 +26,7 @@ public class creatorScript : MonoBehaviour {
 		{
 			for(int j = 0; j < rows; j++)
 			{
-				GameObject cube = (GameObject)GameObject.CreatePrimitive (PrimitiveType.Cube);
+				GameObject cube = GameObject.CreatePrimitive (PrimitiveType.Cube);
 				cube.AddComponent<Rigidbody>();
 				cube.transform.position = new Vector3(j + xPosition, i + yPosition, zPosition);	
 			}	

@@ -147,7 +147,7 @@ public class titleStarter : MonoBehaviour {
 		{
 			for(int j = 0; j < rows; j++)
 			{
-				GameObject cube = (GameObject)GameObject.CreatePrimitive (PrimitiveType.Cube);
+				GameObject cube = GameObject.CreatePrimitive (PrimitiveType.Cube);
 				cube.transform.localScale = new Vector3 (depth, height, depth);
 				cube.AddComponent<Rigidbody>();
 				cube.transform.position = new Vector3(j + xPosition - width, i + yPosition - height, zPosition);	
