@@ -77,10 +77,6 @@ public class field1 : MonoBehaviour {
 
 		float startXPosition = Random.Range(-40.0f, -43.0f);
 		
-		float width = 0.5f;
-		float height = 0.5f;
-		float depth = 0.5f;
-		
 		// Timed spawns stop past 16 tagged sharks, while forced spawns ignore the cap.
 		if(totalNumberOfEnemies <= 15 || forceCreation)
 		{	

@@ -111,10 +111,6 @@ public class titleStarter : MonoBehaviour {
 		float startYPosition = 6.648987f;
 		float startZPosition = -5.0f;
 		
-		float width = 0.5f;
-		float height = 0.5f;
-		float depth = 0.5f;
-		
 		// Timed spawns stop past 16 tagged sharks, while forced spawns are never capped.
 		if(totalNumberOfEnemies <= 15 || forceCreation)
 		{	
