@@ -63,7 +63,7 @@ public class field1 : MonoBehaviour {
 		}
 
 		float dropHeight = 24.0f;
-		float clearanceFromWorld = 30.0f;
+		float startZPosition = 30.0f;
 		Object[] enemyGameObjects = Resources.FindObjectsOfTypeAll(typeof(GameObject));
 		int totalNumberOfEnemies = 0;
 		foreach(Object enemyGameObject in enemyGameObjects)
@@ -88,7 +88,7 @@ public class field1 : MonoBehaviour {
 
 			if(!forceCreation)
 			{
-				sharkInstance.transform.position = new Vector3 (startXPosition, dropHeight, clearanceFromWorld);
+				sharkInstance.transform.position = new Vector3 (startXPosition, dropHeight, startZPosition);
 			}
 			else
 			{
@@ -102,7 +102,7 @@ public class field1 : MonoBehaviour {
 					calculatedHeight = dropHeight;	
 				}
 				
-				sharkInstance.transform.position = new Vector3(ray.origin.x, calculatedHeight, clearanceFromWorld);
+				sharkInstance.transform.position = new Vector3(ray.origin.x, calculatedHeight, startZPosition);
 			}
 		}
 	}

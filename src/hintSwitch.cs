@@ -6,7 +6,7 @@ using UnityEngine;
 public class hintSwitch : MonoBehaviour {
 
 	public string[] hints;
-	private float sloganChangeTimer = 2.5f;
+	private float hintChangeTimer = 2.5f;
 	private int hintIndex = 0;
 	
 	// Use this for initialization
@@ -31,10 +31,10 @@ public class hintSwitch : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		sloganChangeTimer -= Time.deltaTime;
-		if(sloganChangeTimer <= 0)
+		hintChangeTimer -= Time.deltaTime;
+		if(hintChangeTimer <= 0)
 		{
-			sloganChangeTimer = Random.Range (2f, 2.5f);
+			hintChangeTimer = Random.Range (2f, 2.5f);
 			hintIndex += 1;
 			if(hintIndex >= hints.Length)
 			{
